@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; kept as an empty component.
+/// </summary>
+public class Adcaller : MonoBehaviour {
+
+	// Use this for initialization
+	public void Start ()  {
+	
+	}
+	
+	// Update is called once per frame
+	public void Update ()  {
+	
+	}
+	public void Main(){}
+}
