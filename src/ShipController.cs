@@ -495,6 +495,7 @@ public class ShipController : MonoBehaviour {
 
 						if(myship.ShieldOn==false) {
 							myship.ApplyDamage(17);
+							myship.EmpEffects();
 							// The slow is set after ApplyDamage so it overrides anything
 							// ApplyDamage may have set.
 							myship.SlowTimer = Time.time + 2;
