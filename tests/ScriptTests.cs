@@ -103,6 +103,7 @@ public class ScriptTests
 		pads = new GameObject("Pads").transform;
 		for (int i = 0; i < 3; i++)
 			new GameObject("Pad").AddComponent<WeaponPadScript>().transform.parent = pads;
+		pads.gameObject.SetActive(false);
 		driver.Pads = pads;
 		driver.SelectedPad = pads.GetChild(1);
 		driver.RowHolder = new GameObject("RowHolder").transform;
