@@ -75,9 +75,13 @@ public class HangerScript : MonoBehaviour {
 
 	public void PreviousShip()
 	{Debug.Log("previous");CurrentIndex --;
-		// Wraps to the last ship; the earlier ship is not sent out and no delay applies here.
+		ShipHangerScript ShipHangerScript = CurrentShip.GetChild(0).GetComponent<ShipHangerScript>();
+		ShipHangerScript.status = "exit";
+		CurrentShip.audio.pitch = 2.42f;
+		// Wraps to the last ship; no delay applies here.
 		if (CurrentIndex < 0 && Ships.childCount > 0){CurrentIndex = Ships.childCount - 1;}
 		SpawnShip();
+		PlayerPrefs.SetInt("selectedship", CurrentIndex );
 
 	}//previousship
 	public void Main(){}

@@ -42,11 +42,12 @@ public class ScriptTests
 		Program.Press("previous");
 		Program.Press("previous");
 		Assert.Equal(1, hanger.CurrentIndex);
-		Assert.Equal(0, PlayerPrefs.GetInt("selectedship"));
-		Program.Press("next");
+		Assert.Equal(1, PlayerPrefs.GetInt("selectedship"));
+		Game.Frames(100);
+		Assert.Equal(1, hanger.ShipClones.childCount);
 		Game.Load(1);
 		Game.Frames(1);
-		Assert.Equal("Ship2(Clone)", Game.Engine.CurrentPlayerShip.name);
+		Assert.Equal("Ship1(Clone)", Game.Engine.CurrentPlayerShip.name);
 	}
 
 	[Fact]
