@@ -1335,9 +1335,10 @@ if(transform.parent.position.x >-40 && transform.parent.position.x <40 )
 		isObjectiveSet = false;
 
 		for(int i=0; i<3; i++) {
-		// Before picking up, the AI drops one mine behind, but its slot is not cleared here.
+		// Before picking up, the AI drops one mine behind and empties its slot.
 		if(CurrentPerks[i]==3) {  //mine Perk Check
 							ShootSelectedPerk(3,false);
+							CurrentPerks[i]=0;
 							i=5;
 								}
 								}

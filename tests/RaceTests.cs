@@ -234,6 +234,21 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void AnAiShipLaysAMineAtAPerkRowOnlyOnce()
+	{
+		Game.Race();
+		ShipController ai = Game.Ship(1);
+		ai.CurrentPerks = new[] { 3, 0, 0 };
+		for (int r = 0; r < 2; r++) {
+			Transform row = Game.Engine.RowHolder.GetChild(r);
+			for (int i = 0; i < 3; i++) row.GetChild(i).GetChild(0).name = "door";
+			Game.Place(ai, 0, row.position.z - 10 - Game.Engine.CurrentPlayerShip.position.z);
+			Game.Frames(5);
+		}
+		Assert.Equal(1, Game.Count("Mine(Clone)"));
+	}
+
+	[Fact]
 	public void DamageDependsOnTheAmountAndAShieldBlocksIt()
 	{
 		Game.Race();
