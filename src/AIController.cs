@@ -54,9 +54,6 @@ public class AIController : MonoBehaviour {
 		GUI.backgroundColor  =  Color.clear;
 		if (  GUI.Button(new Rect(Screen.width * 0.8f , Screen.height * 0.7f,70,70),   "Fire"))
 		{
-			// Every press takes 15 health before the selected pad is checked, even when that pad
-			// is empty.
-			ShipHealth  = ShipHealth - 15;
 			Debug.Log("Clicked the button with text");
 			
 			WeaponPadScript padScript = SelectedPad.transform.GetComponent<WeaponPadScript>();
@@ -263,8 +260,8 @@ public class AIController : MonoBehaviour {
 			}
 			
 			// OnTriggerEnter clears isObjectiveSet after each row, so the next row is targeted by
-			// CurrentRow.
-			if (isObjectiveSet == false)
+			// CurrentRow; past the last row the ship keeps its last destination.
+			if (isObjectiveSet == false && CurrentRow < RowHolder.childCount)
 			{
 				NextPerkHolder = RowHolder.GetChild(CurrentRow); 
 				
@@ -367,8 +364,8 @@ public class AIController : MonoBehaviour {
 			CurrentRow++;
 			isObjectiveSet = false ;}
 		
-		// Reads other.transform.parent, which throws for a trigger with no parent.
-		if (other.transform.parent.name.Contains("sector"))
+		// A trigger with no parent, such as a checkpoint, is no perk.
+		if (other.transform.parent != null && other.transform.parent.name.Contains("sector"))
 		{for (int  i = 0; i < 3; i++)
 			{
 				WeaponPadScript padScript = Pads.GetChild(i).transform.GetComponent<WeaponPadScript>();

@@ -79,15 +79,13 @@ public class GameEngine : MonoBehaviour {
 			{
 				
 				
-				// Row 0 places an end section and then also falls into the else below, so a middle
-				// section is placed at the same spot.
 				ShipSection3 = Instantiate(ShipEndSection, new Vector3(	 ShipSection.position.x, 
 				                                                      ShipSection.position.y, Zvector+  i * 99.4f), 
 				                           Quaternion.identity) as Transform;
 				ShipSection3.gameObject.SetActive(true); ShipSection3.parent = MiniShipHolder;
 				
 			}
-			if (i == Rows-1)
+			else if (i == Rows-1)
 			{
 				ShipSection3 = Instantiate(ShipEndSection, new Vector3(	 ShipSection.position.x, 
 				                                                      ShipSection.position.y, Zvector+i * 99.4f), 

@@ -51,9 +51,9 @@ public class LaserScript : MonoBehaviour
         Vector3 origin = rayz.origin;
         origin.y = 0;
         Myline.SetPosition(1, origin);
-        // The cast reaches only 3 units, so a per-frame step larger than that can skip over thin
-        // targets.
-        if (Physics.Raycast(rayz, out raycastHit, 3f))
+        // The cast reaches 3 units past the next frame's step, so no target is skipped between
+        // frames.
+        if (Physics.Raycast(rayz, out raycastHit, 3f + Math.Abs(MoveDirectionz) * Time.smoothDeltaTime * 60f))
         {
             HitPoint = raycastHit.point;
             string name = raycastHit.transform.name;
@@ -96,13 +96,12 @@ public class LaserScript : MonoBehaviour
                 rocketAI.Destroyer();
                 Destroy(this.transform.gameObject);
             }
+        }
 
-            // The distance cull runs only when the ray hit something; a bolt that hits nothing is
-            // never removed here.
-            if (Vector3.Distance(MainCamera.position, this.transform.position) > 300.0)
-            {
-                Destroy(this.transform.gameObject);
-            }
+        // A bolt more than 300 units from the camera is removed, whether it hit or not.
+        if (Vector3.Distance(MainCamera.position, this.transform.position) > 300.0)
+        {
+            Destroy(this.transform.gameObject);
         }
     }
 

@@ -177,8 +177,9 @@ public class ShipController : MonoBehaviour {
 	}
 	public void ApplyDamage(int Amount) {
 
-	// Amounts 2 and 3 are rocket and mine hits; an AI ship reacts by spending a shield and then
-	// firing back before damage is applied. Amount 2 also clears the used slot, amount 3 keeps it.
+	// Amounts 2 and 3 are laser hits; an AI ship reacts by spending a shield and then
+	// firing back before damage is applied. A rocket or mine slot is cleared; a laser slot only on
+	// amount 2, amount 3 keeps it.
 	if (Amount==2 || Amount ==3) {
 	if (isDriverAI ==true) {
 
@@ -205,17 +206,13 @@ public class ShipController : MonoBehaviour {
 							continue;
 						 }
 	if(CurrentPerks[i]==9) { //rocket perk check
-	ShootSelectedPerk(1,true);
-		if(Amount ==2)	{
+	ShootSelectedPerk(9,true);
 		CurrentPerks[i]=0;
-						}
 							continue;
 						 }
 	if(CurrentPerks[i]==3) {  //mine perk check
-	ShootSelectedPerk(1,true);
-		if(Amount ==2) 	{
+	ShootSelectedPerk(3,true);
 		CurrentPerks[i]=0;
-						}
 							continue;
 						 }
 						}
@@ -824,6 +821,7 @@ if(InComingAlert==true && RocketDistance <100) {
 	if(CurrentPerks[i]==13) { //Shield Perk Check
 	ShootSelectedPerk(13,true);
 		CurrentPerks[i]=0;
+		i=5;
 							}
 							}
 		   if(ShieldOn ==false && RocketDistance <100) {

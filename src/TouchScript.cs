@@ -23,8 +23,7 @@ public class TouchScript : MonoBehaviour
 		{
 				if (Input.touchCount > 0)
 				{
-						// Only a held, still first finger selects. This fires every frame while
-						// held, so the change sound restarts each frame.
+						// Only a held, still first finger selects.
 						if (Input.GetTouch(0).phase == TouchPhase.Stationary)
 						{
 								TouchedPosition = Input.GetTouch(0).position;
@@ -39,8 +38,10 @@ public class TouchScript : MonoBehaviour
 										Myline.SetPosition(0, ray.origin);
 										Myline.SetPosition(1, hit.point);
 										HitObject = hit.transform;
-										// Only direct children of Pads count as weapon pads.
-										if (HitObject.parent == Pads)
+										// Only direct children of Pads count as weapon pads, and
+										// only one not yet selected, so a held finger plays the
+										// change sound once.
+										if (HitObject.parent == Pads && HitObject.GetComponent<WeaponPadScript>().Position != 1)
 										{
 												Pads.audio.clip = WeaponChange;
 												Pads.audio.Play();

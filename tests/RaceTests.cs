@@ -17,9 +17,9 @@ public class RaceTests
 		Assert.Equal(40, Game.Count("checkpoint(Clone)"));
 		Assert.Equal(39260, engine.EndPoint.z);
 		Assert.Equal(39760, engine.RaceDistance, 1);
-		// Four tunnels of 21 sections: one ahead of the player, then at rows 10, 20 and 30.
-		Assert.Equal(84, engine.MiniShipHolder.childCount);
-		Assert.Equal(-1050 + 2000, engine.MiniShipHolder.GetChild(63).position.z);
+		// Four tunnels of 20 sections: one ahead of the player, then at rows 10, 20 and 30.
+		Assert.Equal(80, engine.MiniShipHolder.childCount);
+		Assert.Equal(-1050 + 2000, engine.MiniShipHolder.GetChild(60).position.z);
 	}
 
 	[Fact]
@@ -80,6 +80,12 @@ public class RaceTests
 		Game.Touch(566, 240);
 		// The tapped pad takes slot 1, the first other pad slot 0, the second slot 2.
 		Assert.Equal(new[] { 0, 2, 1 }, Enumerable.Range(0, 3).Select(i => Game.Pad(i).Position));
+		AudioSource sound = Game.Engine.Pads.audio;
+		Assert.True(sound.isPlaying);
+		// The change sound plays once; the finger held on the pad does not start it again.
+		sound.Stop();
+		Game.Touch(566, 240);
+		Assert.False(sound.isPlaying);
 		Game.Frames(100);
 		Assert.Same(Game.Pad(2).transform, Game.Player.SelectedPad);
 		Assert.Equal(0, Game.Pad(2).transform.localPosition.x, 1);
@@ -139,14 +145,27 @@ public class RaceTests
 	{
 		Game.Race();
 		ShipController target = Game.Ship(1);
-		// The bolt gains 6 a frame on the ship and sees 3 ahead: placed so that it lands in front.
-		Game.Place(target, Game.Player.transform.position.x, 8 + 37.5f);
+		float x = Game.Player.transform.position.x;
+		Game.Place(target, x, 8 + 37.5f);
 		Game.FireFront(1);
 		Game.Frames(30);
 		Assert.Equal(98, target.ShipHealth);
 		Assert.Equal(0, Game.Count("Laser(Clone)"));
 		Assert.Equal(1, Game.Count("Spark(Clone)"));
 		Assert.Equal("SCORE: 2", Game.Text(Game.Engine.ScoreText));
+		// The bolt gains 6 a frame on the ship: it hits wherever the ship stands between two frames.
+		for (int i = 1; i < 6; i++) {
+			Game.Place(target, x, 8 + 37.5f + i);
+			Game.FireFront(1);
+			Game.Frames(30);
+		}
+		Assert.Equal(88, target.ShipHealth);
+		// A bolt that hits nothing is removed 300 units from the camera.
+		Game.Place(target, x, -200);
+		Game.FireFront(1);
+		GameObject bolt = Game.Player.LaserClones.GetChild(Game.Player.LaserClones.childCount - 1).gameObject;
+		Game.Frames(60);
+		Assert.False(bolt.activeInHierarchy);
 	}
 
 	[Fact]
@@ -204,7 +223,7 @@ public class RaceTests
 	public void ALaserDestroysARocketAndAMine()
 	{
 		Game.Race();
-		// A bolt moves 10.8 a frame and sees 3 ahead: each target is placed where a bolt lands in front of it.
+		// A bolt moves 10.8 a frame and sees 3 past its next step.
 		Vector3 gun = Game.Player.Gun.position;
 		var rocket = (Transform)Object.Instantiate(Game.Player.Rocket, new Vector3(gun.x, 0, gun.z + 4.8f + 54 + 3.5f), Quaternion.identity);
 		rocket.GetComponent<RocketAI>().Speed = 0;
@@ -288,6 +307,13 @@ public class RaceTests
 		Assert.True(ai.LaserActive);
 		Assert.Equal(new[] { 1, 0, 0 }, ai.CurrentPerks);
 		ai.ApplyDamage(2);
+		Assert.Equal(new[] { 0, 0, 0 }, ai.CurrentPerks);
+		ai.CurrentPerks = new[] { 9, 0, 0 };
+		ai.ApplyDamage(3);
+		Assert.Equal(1, Game.Count("Rocket(Clone)"));
+		ai.CurrentPerks = new[] { 3, 0, 0 };
+		ai.ApplyDamage(3);
+		Assert.Equal(1, Game.Count("Mine(Clone)"));
 		Assert.Equal(new[] { 0, 0, 0 }, ai.CurrentPerks);
 	}
 

@@ -139,17 +139,25 @@ public class ScriptTests
 		door.transform.position = driver.transform.position;
 		Game.Frames(1);
 		Assert.Equal(7, pads.GetChild(0).GetComponent<WeaponPadScript>().WeaponID);
+		// Past the last row it keeps steering to its last destination.
+		new GameObject("PerkHolder").AddComponent<Collider>().transform.position = driver.transform.position;
+		Game.Frames(1);
+		Assert.Equal(1, driver.CurrentRow);
+		float x = driver.transform.parent.position.x;
+		Game.Frames(4);
+		Assert.True(driver.transform.parent.position.x > x);
 	}
 
 	[Fact]
-	public void TheOlderDriversFireButtonCostsHealthAndFiresNitroAndShield()
+	public void TheOlderDriversFireButtonFiresNitroAndShieldAndTheLifeBarShowsHealth()
 	{
 		AIController driver = OldDriver(out Transform pads);
 		driver.isDriverAI = false;
 		WeaponPadScript pad = pads.GetChild(1).GetComponent<WeaponPadScript>();
+		Game.Click(650, 340);
 		pad.WeaponID = 7;
 		Game.Click(650, 340);
-		Assert.Equal(85, driver.ShipHealth);
+		Assert.Equal(100, driver.ShipHealth);
 		Assert.Equal(0, pad.WeaponID);
 		Game.Frames(1);
 		Assert.Equal(5, driver.SpeedMultiplier);
@@ -158,8 +166,7 @@ public class ScriptTests
 		Game.Click(650, 340);
 		Game.Frames(1);
 		Assert.True(driver.ShieldOn);
-		Game.Click(650, 340);
-		Game.Click(650, 340);
+		driver.ShipHealth = 50;
 		Game.Frames(1);
 		Assert.Equal("50", driver.LifeBar.GetComponent<SpriteRenderer>().sprite.name);
 	}
